@@ -84,6 +84,7 @@ public static class Scene
 		meteor.AddComponent<Rigidbody2D>();
 		meteor.AddComponent<BoxCollider2D>().size = new Vector2(0.3f, 0.3f);
 		meteor.AddComponent<LeanPooledRigidbody2D>();
+		meteor.AddComponent<Meteorite>();
 		meteor.SetActive(false);
 		game.SmallMeteorPrefab = meteor;
 		GameObject explosion = new GameObject("Explosion");

@@ -9,11 +9,13 @@ using Xunit;
 
 static class Game
 {
-	/// <summary>A fresh start of the game: its statics as a new process has them, logged out, the example's scene and its first frame.</summary>
+	/// <summary>A fresh start of the game: sound on, no ad shown yet, logged out, the example's scene and its first frame.</summary>
 	public static GameUI_Logic Launch()
 	{
-		typeof(GameData).TypeInitializer.Invoke(null, null);
 		Sound_Logic.mute = false;
+		GameData.TimesPlayed = 0;
+		GameData.AdvertismentMode = -1;
+		GameData.ShowCharboost = true;
 		FB.LogOut();
 		GameUI_Logic ui = Scene.Build().GetComponent<GameUI_Logic>();
 		Host.Frame(Scene.FrameTime);

@@ -71,18 +71,19 @@ public class StartTests
 	public void PauseFreezesTheRunAndASecondPauseResumesIt()
 	{
 		GameUI_Logic ui = Game.Play();
-		Scene.Run(1);
+		GameObject meteor = Game.Meteors()[0];
+		Scene.Run(0.5f);
 		ui.OnPause();
 		Host.Frame(Scene.FrameTime);
 		string clock = ui.Seconds.text;
-		Vector3 meteor = Game.Meteors()[0].transform.position;
+		Vector3 position = meteor.transform.position;
 		Scene.Run(5);
 		Assert.Equal(clock, ui.Seconds.text);
-		Assert.Equal(meteor, Game.Meteors()[0].transform.position);
+		Assert.Equal(position, meteor.transform.position);
 		ui.OnPause();
-		Scene.Run(0.5f);
-		Assert.NotEqual(meteor, Game.Meteors()[0].transform.position);
-		Scene.Run(1);
+		Scene.Run(0.2f);
+		Assert.NotEqual(position, meteor.transform.position);
+		Scene.Run(1.5f);
 		Assert.Equal("02", ui.Seconds.text);
 	}
 
