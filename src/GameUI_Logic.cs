@@ -516,6 +516,7 @@ public class GameUI_Logic : MonoBehaviour
 
     public void OnSubmintScore()
     {
+        FB.LogInWithPublishPermissions(new[] { "publish_actions" });
         StartCoroutine(SubmintScoresAfterLogin());
     }
 
