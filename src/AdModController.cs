@@ -63,6 +63,7 @@ public class AdModController : MonoBehaviour {
 	}
 	public void TryLoadAndShow(){
 		if (interstitial.IsLoaded()) {
+			interstitial.AdClosed += Interstitial_AdClosed;
 			interstitial.Show();
 			hasBeenShown = true;
 		} else {
