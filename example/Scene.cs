@@ -105,13 +105,44 @@ public static class Scene
 		ground.transform.position = new Vector3(0, -5.5f, 0);
 		ground.size = new Vector2(20, 1);
 
-		saveState.Objects = new[] { camera.gameObject };
+		Make<Background>("Background").transform.position = new Vector3(0, 1, 0);
+		Car car = Make<Car>("Car");
+		car.transform.position = new Vector3(0, -4.7f, 0);
+		car.gameObject.AddComponent<Rigidbody2D>().isKinematic = true;
+		SpriteRenderer backdrop = Make<SpriteRenderer>("Backdrop");
+		backdrop.sprite = new Sprite("backdrop", 10, 10);
+		backdrop.gameObject.AddComponent<FitToCamera>();
+		Fluger weathervane = Building<Fluger>("Weathervane", -1.5f);
+		weathervane.animation = weathervane.GetComponent<Animation>();
+		weathervane.IsFluger = true;
+		weathervane.flugerPart = Make<Rigidbody2D>("Weathervane vane");
+		weathervane.flugerPart.isKinematic = true;
+		weathervane.flugerPart.transform.position = new Vector3(-1.5f, -3.6f, 0);
+		OnBam rocket = Building<OnBam>("Rocket", 1.5f);
+		rocket.animation = rocket.GetComponent<Animation>();
+		rocket.IsRocket = true;
+		rocket.disableanimation = true;
+		rocket.Fire_1 = new GameObject("Rocket fire 1");
+		rocket.Fire_2 = new GameObject("Rocket fire 2");
+
+		saveState.Objects = new[] { camera.gameObject, weathervane.gameObject, weathervane.flugerPart.gameObject, rocket.gameObject };
 		return system;
 	}
 
 	static T Make<T>(string name) where T : Component, new()
 	{
 		return new GameObject(name).AddComponent<T>();
+	}
+
+	/// <summary>A building standing on the ground, animated, kinematic until a meteor knocks it loose.</summary>
+	static T Building<T>(string name, float x) where T : Component, new()
+	{
+		T building = Make<T>(name);
+		building.transform.position = new Vector3(x, -4.3f, 0);
+		building.gameObject.AddComponent<Animation>();
+		building.gameObject.AddComponent<Rigidbody2D>().isKinematic = true;
+		building.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.4f, 1.2f);
+		return building;
 	}
 
 	/// <summary>Runs frames for the given seconds of real time.</summary>
@@ -135,10 +166,20 @@ public static class Scene
 		string panels = string.Join(", ", new[] { ui.StartScreen, ui.Tutorial, ui.HUD, ui.Menu, ui.EndScreen, ui.InputModel }.Where(p => p.activeSelf).Select(p => p.name));
 		string text = "panels: " + panels + "\n" + Hud(ui) + "\nsound icons: " + string.Join(", ", ui.SoundIcons.Select(i => i.sprite.name))
 			+ "\nfacebook: " + ui.FBLoginText.GetComponent<Text>().text + (ui.FacebookOnStart.interactable ? " (buttons on)" : " (buttons greyed)");
+		text += "\nprops: car x " + Prop("Car").position.x.ToString("0.00") + (Prop("Car").localScale.x < 0 ? " facing left" : " facing right")
+			+ " | background " + Prop("Background").position.x.ToString("0.00") + ", " + Prop("Background").position.y.ToString("0.00")
+			+ " | backdrop scale " + Prop("Backdrop").localScale.x.ToString("0.00")
+			+ " | weathervane " + (Prop("Weathervane").GetComponent<Rigidbody2D>().isKinematic ? "standing" : "loose")
+			+ " | rocket " + (Prop("Rocket").GetComponent<Rigidbody2D>().isKinematic ? "standing" : "loose") + (Prop("Rocket").GetComponent<OnBam>().Fire_1.activeSelf ? ", fires on" : ", fires off");
 		if (ui.EndScreen.activeSelf)
 			text += "\nend screen: time " + ui.EndScreenTimeMinutes.text + ":" + ui.EndScreenTimeSeconds.text + " | best " + ui.BestTime.text
 				+ " | score " + ui.scoretext.text + " | best score " + ui.bestScoreText.text;
 		return text;
+	}
+
+	static Transform Prop(string name)
+	{
+		return GameObject.Find(name).transform;
 	}
 
 	static string Percent(float fill)
