@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Facebook.Unity;
 using UnityEngine;
 using Xunit;
@@ -40,6 +41,12 @@ static class Game
 		try { action(); }
 		finally { Console.SetOut(console); }
 		return printed.ToString();
+	}
+
+	/// <summary>The value after each frame, for the given seconds.</summary>
+	public static float[] Track(float seconds, Func<float> value)
+	{
+		return Enumerable.Range(0, (int)Math.Round(seconds / Scene.FrameTime)).Select(frame => { Host.Frame(Scene.FrameTime); return value(); }).ToArray();
 	}
 
 	public static GameObject[] Meteors()

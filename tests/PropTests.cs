@@ -14,17 +14,12 @@ public class PropTests
 			Host.Frame(Scene.FrameTime);
 	}
 
-	static float[] Track(float seconds, System.Func<float> value)
-	{
-		return Enumerable.Range(0, (int)(seconds * 30)).Select(frame => { Host.Frame(Scene.FrameTime); return value(); }).ToArray();
-	}
-
 	[Fact]
 	public void TheCarTheBackgroundTheBackdropAndTheBuildingsRunInTheScene()
 	{
 		GameUI_Logic ui = Game.Launch();
 		Transform car = GameObject.Find("Car").transform, background = GameObject.Find("Background").transform;
-		float[] carX = Track(5, () => car.position.x), backgroundX = Track(5, () => background.position.x);
+		float[] carX = Game.Track(5, () => car.position.x), backgroundX = Game.Track(5, () => background.position.x);
 		Assert.InRange(carX.Max(), 2.8f, 2.9f);
 		Assert.True(car.position.x < carX.Max());
 		Assert.Equal(-1, car.localScale.x);
@@ -48,7 +43,7 @@ public class PropTests
 	{
 		Game.Launch();
 		Transform car = GameObject.Find("Car").transform;
-		float[] carX = Track(14, () => car.position.x);
+		float[] carX = Game.Track(14, () => car.position.x);
 		Assert.InRange(carX.Min(), -2.9f, -2.8f);
 		Assert.True(car.position.x > carX.Min());
 		Assert.Equal(1, car.localScale.x);

@@ -59,7 +59,7 @@ public class StartTests
 		Assert.Equal(0.3f, ui.Shield.fillAmount, 3);
 		Assert.Equal(0.75f, ui.Planet.fillAmount, 3);
 		Assert.NotEqual(camera, Camera.main.transform.position);
-		float[] alpha = Enumerable.Range(0, 45).Select(i => { Host.Frame(Scene.FrameTime); return ui.NoEnergy.color.a; }).ToArray();
+		float[] alpha = Game.Track(1.5f, () => ui.NoEnergy.color.a);
 		Assert.Equal(1, alpha.Max(), 3);
 		Assert.Equal(0, alpha.Skip(Array.IndexOf(alpha, alpha.Max())).Min(), 3);
 		Assert.Equal(camera, Camera.main.transform.position);
