@@ -113,9 +113,8 @@ public class Game_Logic : MonoBehaviour
         IsShooting = false;
 
         ShotsCount = 0;
-        // TimeBuffer takes CurrentTime before CurrentTime is set to 0; the wave timer compares
-        // against it.
-        TimeBuffer = GameData.CurrentTime;
+        // The wave timer compares against TimeBuffer, so it counts from the start of the new run.
+        TimeBuffer = 0f;
 
         #region GeneratorProperties
         smallMeteoritProperties = generaterProperties_1[0];
@@ -265,9 +264,9 @@ public class Game_Logic : MonoBehaviour
         {
             if (IsShooting == false && EndGame == false)
             {
-                // Random.Range with ints excludes the upper limit, so the last generator in
-                // smallMeteor is never picked here.
-                Generator generator = smallMeteor[Random.Range(0, smallMeteor.Length - 1)].GetComponent<Generator>();
+                // Random.Range with ints excludes the upper limit, so every generator in smallMeteor
+                // can be picked.
+                Generator generator = smallMeteor[Random.Range(0, smallMeteor.Length)].GetComponent<Generator>();
 
                 generator.Shoot();
                 // The gap between spawns comes from a curve over the run time, so it changes as

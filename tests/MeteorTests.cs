@@ -12,7 +12,7 @@ public class MeteorTests
 	{
 		Game.Play();
 		GameObject first = Assert.Single(Game.Meteors());
-		Assert.Contains(first.transform.position.x, GeneratorX.Take(4));
+		Assert.Contains(first.transform.position.x, GeneratorX);
 		Assert.Equal(5.67f, first.transform.position.y);
 		Assert.Equal((-5 - 5.67f) * 3 / 10, first.GetComponent<Rigidbody2D>().velocity.y, 3);
 		Scene.Run(1.9f);
@@ -24,7 +24,7 @@ public class MeteorTests
 	[Fact]
 	public void AWaveFiresEveryGeneratorOnceAfter30SecondsOfPlayAndTwiceAfterTheNext30()
 	{
-		Game.Play();
+		GameUI_Logic ui = Game.Play();
 		Dictionary<float, int> shots = GeneratorX.ToDictionary(x => x, x => 0);
 		void Watch(float seconds)
 		{
@@ -43,6 +43,14 @@ public class MeteorTests
 		Assert.All(shots.Values, count => Assert.Equal(1, count));
 		Watch(30);
 		Assert.All(shots.Values, count => Assert.Equal(3, count));
+
+		GameData.current_planet_lives = 0;
+		Scene.Run(1);
+		ui.OnRetry();
+		Watch(29);
+		Assert.All(shots.Values, count => Assert.Equal(3, count));
+		Watch(10);
+		Assert.All(shots.Values, count => Assert.Equal(4, count));
 	}
 
 	[Fact]
