@@ -504,7 +504,7 @@ public class GameUI_Logic : MonoBehaviour
         }
         if (Menu != null)
         {
-            Menu.SetActive(false);
+            Menu.SetActive(true);
         }
         if (StartScreen != null)
         {

@@ -112,7 +112,7 @@ public class StartTests
 		Host.Frame(Scene.FrameTime);
 		Assert.Equal(camera, Camera.main.transform.position);
 		Assert.False(ui.EndScreen.activeSelf);
-		Assert.True(ui.HUD.activeSelf);
+		Assert.True(ui.HUD.activeSelf && ui.Menu.activeSelf);
 		Assert.Equal("00:00", ui.Minutes.text + ":" + ui.Seconds.text);
 		Scene.Run(2);
 		Assert.Equal("02", ui.Seconds.text);
