@@ -26,7 +26,11 @@ public class AdModController : MonoBehaviour {
 		}
 	public void PreloadAd(bool autoShow=false)
     {
+#if UNITY_IOS
+        string id = Ios_id;
+#else
         string id = Android_id;
+#endif
 		
 		// The old ad is destroyed before being replaced so its resources are released.
 		if (interstitial!=null) {
@@ -67,7 +71,9 @@ public class AdModController : MonoBehaviour {
 			interstitial.Show();
 			hasBeenShown = true;
 		} else {
-			// If the ad is not ready yet, it is shown as soon as loading completes.
+			// If the ad is not ready yet, it is shown as soon as loading completes, once however often
+			// this is called meanwhile.
+			interstitial.AdLoaded -= Interstitial_AdLoaded;
 			interstitial.AdLoaded += Interstitial_AdLoaded;
 
 		}

@@ -44,12 +44,12 @@ public class Advertisement : MonoBehaviour {
 			Chartboost.showInterstitial(CBLocation.HomeScreen);
 			// A new ad is cached right after showing so one is ready next time.
 			Chartboost.cacheInterstitial (CBLocation.HomeScreen);
+			analitics.SendCharbosstAnalitics ();
 		}
 	else{
 			Chartboost.cacheInterstitial(CBLocation.HomeScreen);
 		}	
 	
-	analitics.SendCharbosstAnalitics ();
 	}
 	public void ShowAdmobAdv(){
 		
