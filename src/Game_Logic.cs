@@ -122,8 +122,7 @@ public class Game_Logic : MonoBehaviour
         bigMeteoritProperties = generaterProperties_1[2];
         #endregion
 
-        Color _color = new Color(1f, 1f, 1f, 0f);
-        Splash.material.color = _color;
+        Splash.material.color = new Color(1f, 1f, 1f, 0f);
 
         GameData.CurrentTime = 0f;
         GameData.current_planet_lives = GameData.max_planet_Lives;
@@ -206,15 +205,15 @@ public class Game_Logic : MonoBehaviour
 
     IEnumerator CameraDribble()
     {
-        int _byte = 0;
+        int step = 0;
 
         // Five steps about 0.01 s apart, each lerping toward a random offset of up to ±0.2, with z
         // fixed at −10 relative to the base position.
-        while(_byte < 5)
+        while(step < 5)
         {
             Camera.main.transform.position = Vector3.Lerp(Camera.main.transform.position, CameraPosition + new Vector3(Random.Range(-0.2f, 0.2f), Random.Range(-0.2f, 0.2f), -10f), Time.deltaTime * 10f);
             yield return new WaitForSeconds(0.01f);
-            _byte++;
+            step++;
         }
 
         // A single lerp with t = deltaTime*100 is close to 1 at normal frame rates, so the camera
@@ -226,7 +225,7 @@ public class Game_Logic : MonoBehaviour
 
 
     #region SMALL_METEORIT_LOGIC
-    IEnumerator ShotSmall(bool state)
+    IEnumerator ShotSmall(bool keepShooting)
     {
         IsShooting = true;
 
@@ -244,7 +243,7 @@ public class Game_Logic : MonoBehaviour
 
         // During a double shot the first pass keeps IsShooting true; the second pass sets it false
         // when it ends, so normal spawning starts again.
-        IsShooting = state;
+        IsShooting = keepShooting;
 
         yield return 0;
     }

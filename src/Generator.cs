@@ -62,7 +62,7 @@ public class Generator : MonoBehaviour
                 break;
         }
 
-        Vector2 StartPosition = (Vector2)gameObject.transform.position;
+        Vector2 StartPosition = gameObject.transform.position;
         Vector2 EndPosition = Vector2.zero;
 
         if (ShootVertical == false)
@@ -107,9 +107,8 @@ public class Generator : MonoBehaviour
                 break;
         }
 
-        Vector2 StartPosition = (Vector2)gameObject.transform.position;  
-        Vector2 EndPosition = Vector2.zero;
-        EndPosition = new Vector2(StartPosition.x, -5f);
+        Vector2 StartPosition = gameObject.transform.position;  
+        Vector2 EndPosition = new Vector2(StartPosition.x, -5f);
 
         EndPosition -= StartPosition;
 
