@@ -78,7 +78,7 @@ public class GameUI_Logic : MonoBehaviour
     {
         // PlayerPrefs key "Tutorial" defaults to 1, so the tutorial plays on first launch until
         // OnContinueFromTutorial stores 0.
-        GameData.PlayTutorial = (PlayerPrefs.GetInt("Tutorial", 1) == 1) ? true : false;
+        GameData.PlayTutorial = PlayerPrefs.GetInt("Tutorial", 1) == 1;
 
         if (highscoresController == null)
         {
@@ -154,18 +154,18 @@ public class GameUI_Logic : MonoBehaviour
         {
             StartShow = true;
 
-            float _float = 0;
+            float alpha = 0;
 
             // The tween fades alpha from 0 to 1 in 0.25 s, then back to 0 over 1 s; each OnUpdate
             // copies only the alpha into the text color.
-            DOTween.To(() => _float, x => _float = x, 1, 0.25f).SetEase(Ease.InOutBounce).OnUpdate(() =>
+            DOTween.To(() => alpha, x => alpha = x, 1, 0.25f).SetEase(Ease.InOutBounce).OnUpdate(() =>
             {
-                NoEnergy.color = new Color(NoEnergy.color.r, NoEnergy.color.g, NoEnergy.color.b, _float);
+                NoEnergy.color = new Color(NoEnergy.color.r, NoEnergy.color.g, NoEnergy.color.b, alpha);
             }).OnComplete(() => {
 
-                DOTween.To(() => _float, x => _float = x, 0, 1).SetEase(Ease.InOutBounce).OnUpdate(() =>
+                DOTween.To(() => alpha, x => alpha = x, 0, 1).SetEase(Ease.InOutBounce).OnUpdate(() =>
                 {
-                    NoEnergy.color = new Color(NoEnergy.color.r, NoEnergy.color.g, NoEnergy.color.b, _float);
+                    NoEnergy.color = new Color(NoEnergy.color.r, NoEnergy.color.g, NoEnergy.color.b, alpha);
                 }).OnComplete(() => {
 
                     StartShow = false;
@@ -363,8 +363,6 @@ public class GameUI_Logic : MonoBehaviour
     /// </summary>
     string GetTime(float time)
     {
-        string result = string.Empty;
-
         System.TimeSpan _time = System.TimeSpan.FromSeconds(time);
         string _minutes = _time.Minutes.ToString();
 
@@ -380,9 +378,7 @@ public class GameUI_Logic : MonoBehaviour
             _seconds = "0" + _time.Seconds.ToString();
         }
 
-        result = _minutes + " : " + _seconds;
-
-        return result;
+        return _minutes + " : " + _seconds;
     }
 
     #region On_END
