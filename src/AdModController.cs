@@ -3,7 +3,7 @@ using GoogleMobileAds.Api;
 
 public class AdModController : MonoBehaviour {
 
-	private GoogleMobileAds.Api.InterstitialAd interstitial;
+	private InterstitialAd interstitial;
 
 	public bool hasBeenShown = false;
 
@@ -42,7 +42,7 @@ public class AdModController : MonoBehaviour {
 		if(Debug.isDebugBuild){
 			requestBuilder.AddTestDevice(getAndroidId());
 		}
-		AdRequest request = requestBuilder.Build ();;
+		AdRequest request = requestBuilder.Build ();
 
         interstitial.LoadAd(request);
 		if (autoShow) {

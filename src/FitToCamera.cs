@@ -29,8 +29,8 @@ public class FitToCamera : MonoBehaviour
 		float spriteWidth = 	_image.sprite.bounds.size.x;
 		float spriteHeight = 	_image.sprite.bounds.size.y;
 
-		float scaleX = (float)(cameraHeight / spriteHeight / 1.0);
-		float scaleY = (float)(cameraWidth / spriteWidth / 1.0);
+		float scaleX = (float)(cameraHeight / spriteHeight);
+		float scaleY = (float)(cameraWidth / spriteWidth);
 		// Taking the larger scale covers the whole view and crops the other axis. Example:
 		// orthographic size 5 gives height 10, a 1920x1080 screen gives width about 17.8, so a
 		// 10x10 sprite scales by 1.78.

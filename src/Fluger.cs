@@ -20,7 +20,7 @@ public class Fluger : MonoBehaviour {
 			flugerPart.isKinematic = true;
 		
 		// Rotation is cleared and the body made dynamic so physics takes over after the hit.
-		gameObject.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, 0));
+		gameObject.transform.rotation = Quaternion.Euler (Vector3.zero);
 		
 		
 		gameObject.GetComponent<Rigidbody2D>().isKinematic = false;
